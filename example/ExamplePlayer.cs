@@ -104,7 +104,7 @@ public static class ExamplePlayer
             var image = gameObject.GetComponent<Image>();
             var text = gameObject.GetComponent<Text>()?.text;
             var sprite = image?.sprite;
-            if (image != null || text != null)
+            if (image != null || text != null || gameObject.GetComponent<Button>() != null)
             {
                 Console.WriteLine($"  {gameObject.name}{(sprite != null ? $" sprite: {sprite.name} {sprite.atlas}" : "")}{(image != null ? $" color: {image.color}" : "")}{(text != null ? $" text: {text}" : "")}");
             }
