@@ -42,7 +42,7 @@ namespace Seldalia.AppCommon.AssetLoader
         /// <summary>
         /// CommonPath, then the selected language if localized, then PC or Mobile if the platform matters, then Name.
         /// </summary>
-        public string GetPath(AssetDataModel data)
+        private string GetPath(AssetDataModel data)
         {
             var path = data.CommonPath;
             if (data.IsLocalize)

@@ -109,10 +109,7 @@ public static class UnityPlayer
         foreach (var behaviour in Behaviours.Where(b => !b.awoken))
         {
             behaviour.awoken = true;
-            if (behaviour.Alive)
-            {
-                Run(() => behaviour.Call("Awake"));
-            }
+            Run(() => behaviour.Call("Awake"));
         }
     }
 
