@@ -63,8 +63,8 @@ namespace Seldalia.SPApp.Top
 
             // Off PC the quit button is neither listed nor shown, so the list has 3 entries
             // (indices 0 to 2) instead of 4.
-            var platformName = Singleton<RuntimeDeviceManager>.Instance.IsRuntimeOnPC();
-            if (platformName == true)
+            var isRuntimePC = Singleton<RuntimeDeviceManager>.Instance.IsRuntimeOnPC();
+            if (isRuntimePC)
             {
                 quitButton.Init(() =>
                 {
